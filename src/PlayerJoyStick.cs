@@ -61,8 +61,8 @@ public class PlayerJoyStick : MonoBehaviour {
 				runIdleAnim ();
 			}
 			if (isJoyStickTouched && Input.touchCount > 0) {
-				// Releases the stick whenever touch 0 is on the right half of the screen.
-				if (Input.GetTouch (0).position.x < Screen.width / 2) {
+				// Releases the stick whenever the watched touch is on the right half of the screen.
+				if (Input.GetTouch (touchToWatch).position.x < Screen.width / 2) {
 					joyTrans.position = moveJoyStick ();
 					moveHorseWithRotation ();
 				}
