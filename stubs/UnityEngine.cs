@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine), which is not on this machine and is not rebuilt here.
 // It holds only the members that the game scripts call, plus Host and the settable input, screen
 // and platform fields with which a host builds a scene, feeds input and runs frames. Nothing is
-// drawn or heard: a played AudioSource just counts as playing until it is stopped.
+// drawn or heard: an AudioSource played with a clip just counts as playing until it is stopped.
 using System.Reflection;
 using N = System.Numerics;
 
@@ -185,7 +185,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape = 27, Mouse0 = 323 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum TouchPhase { Moved, Ended }
 
 	public struct Touch
 	{

@@ -4,12 +4,6 @@ public class GameTests : SceneTest
 {
 	static int Interstitials => AdmobScript.instance.interstitialRequests;
 
-	static AudioSource Click()
-	{
-		var audio = GameObject.Find("HudCamera").GetComponent<AudioScript>();
-		return Program.Source(audio, audio.buttonClick);
-	}
-
 	static void Escape()
 	{
 		Input.pressed.Add(KeyCode.Escape);
@@ -25,11 +19,10 @@ public class GameTests : SceneTest
 		Host.RunFrames(1);
 		Assert.Same(game.HorseTexture[2], game.Horse.GetComponent<Renderer>().material.mainTexture);
 		Assert.Equal(1, Time.timeScale);
-		var audio = GameObject.Find("HudCamera").GetComponent<AudioScript>();
-		Assert.True(Program.Source(audio, audio.bgMusic).isPlaying);
+		Assert.True(HudSound(a => a.bgMusic).isPlaying);
 
 		Program.Press(game.Pause);
-		Assert.Equal(1, Click().playCount);
+		Assert.Equal(1, HudSound(a => a.buttonClick).playCount);
 		Assert.False(game.PauseObj.activeSelf);
 		Program.Release();
 		Assert.True(game.PauseObj.activeSelf);
@@ -51,7 +44,7 @@ public class GameTests : SceneTest
 		Program.Release();
 		Assert.False(game.PauseObj.activeSelf);
 		Assert.Equal(0, Interstitials);
-		Assert.Equal(0, Click().playCount);
+		Assert.Equal(0, HudSound(a => a.buttonClick).playCount);
 	}
 
 	[Fact]
@@ -64,7 +57,7 @@ public class GameTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetInt("SelectedLevel"));
 		Assert.Equal(1, StaticVariables.LevelCounter);
 		Assert.Equal("Levels", Application.loadedLevelName);
-		Assert.Equal(1, Click().playCount);
+		Assert.Equal(1, HudSound(a => a.buttonClick).playCount);
 		Program.Press(complete.Home);
 		Program.Release();
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);

@@ -30,12 +30,6 @@ public class JoystickTests : SceneTest
 		return stick;
 	}
 
-	static bool TrotSound()
-	{
-		var audio = GameObject.Find("HudCamera").GetComponent<AudioScript>();
-		return Program.Source(audio, audio.trotClip).isPlaying;
-	}
-
 	[Fact]
 	public void TouchStickMovesTheHorseAndReturnsWhenEveryTouchLifts()
 	{
@@ -45,7 +39,7 @@ public class JoystickTests : SceneTest
 		Assert.Equal(0.2f, stick.transform.position.y, 3);
 		Near(new Vector3(0, 0, 0.015f), stick.player.position);
 		Assert.True(Playing(stick.player, "Trot"));
-		Assert.True(TrotSound());
+		Assert.True(HudSound(a => a.trotClip).isPlaying);
 		Assert.True(StaticVariables.isHorseMoving);
 
 		Touches();
@@ -53,7 +47,7 @@ public class JoystickTests : SceneTest
 		Assert.True(Playing(stick.player, "Idle"));
 		Assert.False(StaticVariables.isHorseMoving);
 		Host.RunFrames(1);
-		Assert.False(TrotSound());
+		Assert.False(HudSound(a => a.trotClip).isPlaying);
 	}
 
 	[Fact]

@@ -20,5 +20,11 @@ public abstract class SceneTest
 
 	protected static void Near(Vector3 expected, Vector3 actual) => Assert.Equal(0, Vector3.Distance(expected, actual), 3);
 
+	protected static AudioSource HudSound(Func<AudioScript, AudioClip> clip)
+	{
+		var audio = GameObject.Find("HudCamera").GetComponent<AudioScript>();
+		return Program.Source(audio, clip(audio));
+	}
+
 	protected static bool Playing(Transform horse, string animation) => horse.GetComponent<Animation>().IsPlaying(animation);
 }
