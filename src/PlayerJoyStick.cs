@@ -15,6 +15,7 @@ public class PlayerJoyStick : MonoBehaviour {
 	private CharacterController controller ;
 	private bool isJoyStickTouched=false;
 	private int touchToWatch=-1;
+	private int fingerToWatch=-1;
 	public GameObject MainCamera;
 	private float distanceSpeed;
 	private string[] AnimationClipsIdle;
@@ -42,7 +43,7 @@ public class PlayerJoyStick : MonoBehaviour {
 		}
 		if (!StaticVariables.game_Pause) {
 			// Only the first touch that hits the stick texture is captured. touchToWatch holds its
-			// index in Input.touches, not its fingerId.
+			// index in Input.touches and fingerToWatch its fingerId.
 			if (Input.touchCount > 0 && !isJoyStickTouched) {
 				for (int i = 0; i < Input.touchCount; i++) {
 					if (this.GetComponent<GUITexture> () != null) {
@@ -50,6 +51,7 @@ public class PlayerJoyStick : MonoBehaviour {
 							continue;
 						isJoyStickTouched = true;	
 						touchToWatch = i;
+						fingerToWatch = Input.GetTouch (i).fingerId;
 						break;
 					}
 				}
@@ -61,14 +63,21 @@ public class PlayerJoyStick : MonoBehaviour {
 				runIdleAnim ();
 			}
 			if (isJoyStickTouched && Input.touchCount > 0) {
-				// Releases the stick whenever the watched touch is on the right half of the screen.
-				if (Input.GetTouch (touchToWatch).position.x < Screen.width / 2) {
+				// The index moves when an earlier touch lifts, so it is found again by fingerId.
+				touchToWatch = -1;
+				for (int i = 0; i < Input.touchCount; i++) {
+					if (Input.GetTouch (i).fingerId == fingerToWatch)
+						touchToWatch = i;
+				}
+				// Releases the stick whenever the watched touch is gone or on the right half of the screen.
+				if (touchToWatch >= 0 && Input.GetTouch (touchToWatch).position.x < Screen.width / 2) {
 					joyTrans.position = moveJoyStick ();
 					moveHorseWithRotation ();
 				}
 				else {
 					isJoyStickTouched = false;
 					joyTrans.position = joystickOrigionalpos;
+					StaticVariables.isHorseMoving = false;
 					runIdleAnim ();
 				}
 			}

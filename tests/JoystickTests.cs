@@ -51,13 +51,16 @@ public class JoystickTests : SceneTest
 	}
 
 	[Fact]
-	public void TouchStickKeepsItsOwnTouchBesideARightHalfFingerAndReleasesWhenItCrosses()
+	public void TouchStickFollowsItsOwnFingerBesideAnotherAndReleasesWhenItCrosses()
 	{
 		var stick = TouchStick();
 		Touches(At(700, 240, 0), At(120, 72));
 		Touches(At(700, 240, 0), At(120, 102));
 		Assert.Equal(0.2f, stick.transform.position.y, 3);
 		Assert.True(Playing(stick.player, "Trot"));
+
+		Touches(At(120, 84));
+		Assert.Equal(0.175f, stick.transform.position.y, 3);
 
 		Touches(At(700, 240, 0), At(500, 102));
 		Assert.Equal(0.15f, stick.transform.position.y, 3);
