@@ -27,9 +27,9 @@ public class AudioScript : MonoBehaviour
 	private AudioSource breathingSource;
 	private AudioSource bgMusicAudioSource;
 	private AudioSource horseStandSource;
-	private AudioSource snorSource;
-	private AudioSource snorSource2;
-	private AudioSource snorSource4;
+	private AudioSource sniffSource;
+	private AudioSource kickGroundSource;
+	private AudioSource lookAroundSource;
 	private AudioSource eatingSource;
 	private AudioSource buttonClickSource;
 	private AudioSource trotClipSource;
@@ -65,11 +65,11 @@ public class AudioScript : MonoBehaviour
 		bgMusicAudioSource = getAudioSource (bgMusic, true, true, 0.5f);
 		horseStandSource = getAudioSource (horseStandClip, false, false, 1.0f);
 		
-		snorSource = getAudioSource (SniffClip, false, false, 0.3f);
+		sniffSource = getAudioSource (SniffClip, false, false, 0.3f);
 		
-		snorSource2 = getAudioSource (kickGroundClip, false, false, 0.3f);
+		kickGroundSource = getAudioSource (kickGroundClip, false, false, 0.3f);
 		
-		snorSource4 = getAudioSource (lookAroundClip, false, false, 1f);
+		lookAroundSource = getAudioSource (lookAroundClip, false, false, 1f);
 		
 		eatingSource = getAudioSource (eatingClip, false, false, 0.5f);
 		
@@ -102,11 +102,11 @@ public class AudioScript : MonoBehaviour
 			if (animation == 0 && !horseStandSource.isPlaying) {
 				horseStandSource.Play ();
 			} else if (animation == 1) {
-					snorSource.Play ();
+					sniffSource.Play ();
 			} else if (animation == 3) {
-					snorSource2.Play ();
+					kickGroundSource.Play ();
 			} else if (animation == 4) {
-					snorSource4.Play ();
+					lookAroundSource.Play ();
 			} else if (animation == 2) {
 					eatingSource.Play ();
 			} else if (animation == -1) {
