@@ -47,7 +47,7 @@ public class DinosSelection : MonoBehaviour {
 		// between.
 		if (StaticVariables.DinoID <= 0) {
 			Backward.SetActive(false);
-		}else if (StaticVariables.DinoID >= (2)) {
+		}else if (StaticVariables.DinoID >= 2) {
 			Forward.SetActive(false);
 		}else
 		{

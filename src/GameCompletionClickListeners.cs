@@ -30,8 +30,7 @@ public class GameCompletionClickListeners : MonoBehaviour {
 	{
 		// Advances the saved level, for example SelectedLevel 2 becomes 3. A missing key reads as
 		// 0, so it becomes 1. The value is mirrored into LevelCounter before Levels loads.
-		int tempLevelCounter=PlayerPrefs.GetInt("SelectedLevel")+1;
-		PlayerPrefs.SetInt ("SelectedLevel", tempLevelCounter);
+		PlayerPrefs.SetInt ("SelectedLevel", PlayerPrefs.GetInt("SelectedLevel")+1);
 		StaticVariables.LevelCounter = PlayerPrefs.GetInt("SelectedLevel");
 		Application.LoadLevel("Levels");
 	}
